@@ -42,6 +42,7 @@ public class GameControl : MonoBehaviour {
 			DontDestroyOnLoad(gameObject);
 			control = this;
 			Load();
+			LoadStats();
 		}else{
 			Destroy (gameObject);			
 		}
