@@ -10,9 +10,9 @@ public class CharacterControlLearn : MonoBehaviour {
 	private static bool isDoubleJumpAllowed;
 
 	public GameObject kunai;
-	public float speed = 3.0f;
-	public float jumpSpeed = 8.0f;
-	public float kunaiSpeed = 12.0f;
+	private float speed = 3.0f;
+	private float jumpSpeed = 8.0f;
+	private float kunaiSpeed = 12.0f;
 
 	private Rigidbody2D body;
 	private LearnTrigger trigger;
