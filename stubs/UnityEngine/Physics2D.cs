@@ -126,7 +126,8 @@ namespace UnityEngine
 					Send(a, b, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
 				}
 			foreach (Tuple<BoxCollider2D, BoxCollider2D> pair in touching)
-				if (!now.Contains(pair) && !pair.Item1.isTrigger && !pair.Item2.isTrigger) Send(pair.Item1, pair.Item2, "OnCollisionExit2D");
+				if (!now.Contains(pair) && !pair.Item1.isTrigger && !pair.Item2.isTrigger && !pair.Item1.destroyed && !pair.Item2.destroyed)
+					Send(pair.Item1, pair.Item2, "OnCollisionExit2D");
 			touching = now;
 		}
 
