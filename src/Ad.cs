@@ -71,6 +71,10 @@ public class Ad : MonoBehaviour
 		}
 	}
 
+	void OnDestroy(){
+		AppTrackerAndroid.onModuleFailedEvent -= onModuleFailedEvent;
+	}
+
 	void onModuleFailedEvent ()
 	{
 		

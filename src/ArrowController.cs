@@ -161,7 +161,7 @@ public class ArrowController : MonoBehaviour, LearningTriggerListener
 				typewriter.ResetToBeginning ();
 				step++;
 			} else if(step==3){
-				MushroomArrow.SetActive (true);
+				MushroomArrow.SetActive (false);
 				CameraCharacter.target=ninja;
 				step++;
 				Invoke("NextType", invokeDelay);

@@ -108,7 +108,7 @@ public class GameControl : MonoBehaviour {
 			{
 				try	{
 					BinaryFormatter bf = new BinaryFormatter();
-					FileStream file = File.Open(GameDataFilePath, FileMode.Open);
+					using FileStream file = File.Open(GameDataFilePath, FileMode.Open);
 					GameData d =  (GameData)bf.Deserialize(file);
 					file.Close();
 					
@@ -201,7 +201,7 @@ public class GameControl : MonoBehaviour {
 			{
 				try	{
 					BinaryFormatter bf = new BinaryFormatter();
-					FileStream file = File.Open(GameStatisticsFilePath, FileMode.Open);
+					using FileStream file = File.Open(GameStatisticsFilePath, FileMode.Open);
 					GameStats d =  (GameStats)bf.Deserialize(file);
 					file.Close();
 					
