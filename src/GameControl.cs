@@ -53,10 +53,9 @@ public class GameControl : MonoBehaviour {
 	/// </summary>
 	public int GetStars(int level)
 	{
-		int sc = currentscore;
 		int[] highestScores = new int[]{330,1030,2009,2208,3465,4345,2068,2567,4445,4977,5000,6000,10000,8000,10000,11000};
 		// Example: level 1 with score 250 gives 250/330 ≈ 0.76, which is three stars.
-		float d = ((float)sc)/(highestScores[level-1]);
+		float d = ((float)currentscore)/(highestScores[level-1]);
 		if(d>=0.7f)
 		{
 			return 3;
@@ -88,9 +87,7 @@ public class GameControl : MonoBehaviour {
 			try	{
 				BinaryFormatter bf = new BinaryFormatter();
 				FileStream file = File.Create (GameDataFilePath);
-				GameData d = new GameData();
-				d = data;
-				bf.Serialize(file, d);
+				bf.Serialize(file, data);
 				file.Close();			
 			}
 			catch	{}
@@ -109,10 +106,8 @@ public class GameControl : MonoBehaviour {
 				try	{
 					BinaryFormatter bf = new BinaryFormatter();
 					using FileStream file = File.Open(GameDataFilePath, FileMode.Open);
-					GameData d =  (GameData)bf.Deserialize(file);
+					data = (GameData)bf.Deserialize(file);
 					file.Close();
-					
-					data = d;
 					
 				}
 				catch	{
@@ -182,8 +177,7 @@ public class GameControl : MonoBehaviour {
 			try	{
 				BinaryFormatter bf = new BinaryFormatter();
 				FileStream file = File.Create (GameStatisticsFilePath);
-				GameStats d = stats;
-				bf.Serialize(file, d);
+				bf.Serialize(file, stats);
 				file.Close();			
 			}
 			catch	{}
@@ -202,10 +196,8 @@ public class GameControl : MonoBehaviour {
 				try	{
 					BinaryFormatter bf = new BinaryFormatter();
 					using FileStream file = File.Open(GameStatisticsFilePath, FileMode.Open);
-					GameStats d =  (GameStats)bf.Deserialize(file);
+					stats = (GameStats)bf.Deserialize(file);
 					file.Close();
-					
-					stats = d;
 					
 				}
 				catch	{

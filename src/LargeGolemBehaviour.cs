@@ -43,7 +43,7 @@ public class LargeGolemBehaviour : MonoBehaviour
 		lifebar.setCurrentHealth(Health);
 		lifebar.BeginLifeBar();
 		
-		anim = ((GameObject)this.transform.gameObject).GetComponent<Animator>();
+		anim = GetComponent<Animator>();
 		
 		startposition = transform.position;
 		
