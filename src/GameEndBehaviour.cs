@@ -169,8 +169,8 @@ public class GameEndBehaviour : MonoBehaviour {
 			
 			if(GameControl.control.data.levelhighestscores!=null)
 			{
-				bool swap = false;
-				// Updates an existing entry in place; swap records that the level already had one.
+				bool found = false;
+				// Updates an existing entry in place; found records that the level already had one.
 				foreach(GameControl.KVPair score in GameControl.control.data.levelhighestscores)
 				{
 					if(score.Key==GameControl.control.data.lastLevelPlayed)
@@ -188,12 +188,12 @@ public class GameEndBehaviour : MonoBehaviour {
 							}
 						}
 						
-						swap = true;
+						found = true;
 					}
 				}
 				
 				// A first completion is always a new high score.
-				if(!swap)
+				if(!found)
 				{
 					GameControl.control.data.levelhighestscores.Add(new GameControl.KVPair(GameControl.control.data.lastLevelPlayed,GameControl.control.currentscore));
 					GameControl.control.Save();
@@ -219,7 +219,7 @@ public class GameEndBehaviour : MonoBehaviour {
 			
 			if(GameControl.control.data.levelstars!=null)
 			{
-				bool swap = false;
+				bool found = false;
 				foreach(GameControl.KVPair levelstar in GameControl.control.data.levelstars)
 				{
 					if(levelstar.Key==GameControl.control.data.lastLevelPlayed)
@@ -231,11 +231,11 @@ public class GameEndBehaviour : MonoBehaviour {
 							GameControl.control.Save();
 						}
 						
-						swap = true;
+						found = true;
 					}
 				}
 				
-				if(!swap)
+				if(!found)
 				{
 					GameControl.control.data.levelstars.Add(new GameControl.KVPair(GameControl.control.data.lastLevelPlayed,s));
 					GameControl.control.Save();

@@ -86,7 +86,7 @@ public class LargeGolemBehaviour : MonoBehaviour
 				}
 				else
 				{
-					MantainIdleAction();
+					MaintainIdleAction();
 				}
 				
 				// The ray starts 3 units ahead and 3 below the centre, so the golem's own collider
@@ -158,7 +158,7 @@ public class LargeGolemBehaviour : MonoBehaviour
 		
 	}
 	
-	void MantainIdleAction()
+	void MaintainIdleAction()
 	{	
 		
 		if(isIdleActionIdle==true)

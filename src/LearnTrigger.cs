@@ -7,7 +7,7 @@ public class LearnTrigger : MonoBehaviour {
 	/// This list is static, so it is shared by all instances and survives scene loads. Listeners
 	/// must remove themselves when disabled.
 	/// </summary>
-	private static List<LearningTriggerListener> trigs = new List<LearningTriggerListener>();
+	private static List<LearningTriggerListener> listeners = new List<LearningTriggerListener>();
 
 	// Use this for initialization
 	void Start () {
@@ -20,38 +20,38 @@ public class LearnTrigger : MonoBehaviour {
 	}
 
 	public void TriggerEvent(string details){
-		Triger (details);
+		Trigger (details);
 	}
 	public void TriggerEvent(int number){
-		Triger (number);
+		Trigger (number);
 	}
 	public void TriggerEvent(Trig trig){
-		Triger (trig);
+		Trigger (trig);
 	}
 
 	public static void addTriggerListener(LearningTriggerListener t){
-		trigs.Add (t);
+		listeners.Add (t);
 	}
 	public static void removeTriggerListener(LearningTriggerListener t){
-		trigs.Remove (t);
+		listeners.Remove (t);
 	}
 
 	/// <summary>
 	/// A listener must not add or remove listeners inside its callback, since the foreach would
 	/// then throw.
 	/// </summary>
-	private void Triger(string text){
-		foreach (LearningTriggerListener t in trigs) {
+	private void Trigger(string text){
+		foreach (LearningTriggerListener t in listeners) {
 			t.OnLearnTrigger(text);
 				}
 	}
-	private void Triger(int number){
-		foreach (LearningTriggerListener t in trigs) {
+	private void Trigger(int number){
+		foreach (LearningTriggerListener t in listeners) {
 			t.OnLearnTrigger(number);
 				}
 	}
-	private void Triger(Trig trig){
-		foreach (LearningTriggerListener t in trigs) {
+	private void Trigger(Trig trig){
+		foreach (LearningTriggerListener t in listeners) {
 			t.OnLearnTrigger(trig);
 				}
 	}
